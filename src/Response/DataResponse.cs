@@ -1,0 +1,7 @@
+namespace VeldaLor.Response
+{
+    public class DataResponse : BaseResponse
+    {
+        public object Result { get; set; }
+    }
+}
