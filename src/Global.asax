@@ -1,0 +1,1 @@
+<%@ Application Inherits="VeldaLor.WebApiApplication" Language="C#" %>
