@@ -24,8 +24,8 @@ namespace VeldaLor.Controllers
             // "ContractingConnectionString" entry throws a NullReferenceException to the caller
             // instead of returning a failed DataResponse; the same holds for every action in this
             // controller.
-            string ContainerConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
-            TermsAndConditionDL objSO = new TermsAndConditionDL(ContainerConnectionString);
+            string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
+            TermsAndConditionDL objSO = new TermsAndConditionDL(ConnectionString);
             DataResponse objResponse = new DataResponse();
             try
             {
@@ -46,8 +46,8 @@ namespace VeldaLor.Controllers
         [HttpPost]
         public BaseResponse SaveTAndC_Detail(TAndCEntity objData)
         {
-            string ContainerConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
-            TermsAndConditionDL objSO = new TermsAndConditionDL(ContainerConnectionString);
+            string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
+            TermsAndConditionDL objSO = new TermsAndConditionDL(ConnectionString);
             BaseResponse objResponse = new BaseResponse();
             try
             {
@@ -72,8 +72,8 @@ namespace VeldaLor.Controllers
         [HttpPost]
         public BaseResponse TAndC_Sequence_No_Update(TAndCSequenceNo objData)
         {
-            string ContainerConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
-            TermsAndConditionDL objSO = new TermsAndConditionDL(ContainerConnectionString);
+            string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
+            TermsAndConditionDL objSO = new TermsAndConditionDL(ConnectionString);
             BaseResponse objResponse = new BaseResponse();
             try
             {
@@ -90,8 +90,8 @@ namespace VeldaLor.Controllers
         [HttpPost]
         public DataResponse TAndC_Header_Get(TAndCFilter objData)
         {
-            string ContainerConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
-            TermsAndConditionDL objSO = new TermsAndConditionDL(ContainerConnectionString);
+            string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
+            TermsAndConditionDL objSO = new TermsAndConditionDL(ConnectionString);
             DataResponse objResponse = new DataResponse();
             try
             {
@@ -108,8 +108,8 @@ namespace VeldaLor.Controllers
         [HttpPost]
         public BaseResponse TAndC_Master_Save(TAndC_Header objData)
         {
-            string ContainerConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
-            TermsAndConditionDL objSO = new TermsAndConditionDL(ContainerConnectionString);
+            string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
+            TermsAndConditionDL objSO = new TermsAndConditionDL(ConnectionString);
             BaseResponse objResponse = new BaseResponse();
             try
             {
@@ -126,8 +126,8 @@ namespace VeldaLor.Controllers
         [HttpPost]
         public BaseResponse SaveTAndC_Header(TAndC_Header objData)
         {
-            string ContainerConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
-            TermsAndConditionDL objSO = new TermsAndConditionDL(ContainerConnectionString);
+            string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
+            TermsAndConditionDL objSO = new TermsAndConditionDL(ConnectionString);
             BaseResponse objResponse = new BaseResponse();
             try
             {
@@ -147,8 +147,8 @@ namespace VeldaLor.Controllers
         [HttpPost]
         public BaseResponse TAndC_Header_Delete(TAndC_Header objData)
         {
-            string ContainerConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
-            TermsAndConditionDL objSO = new TermsAndConditionDL(ContainerConnectionString);
+            string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ContractingConnectionString"].ToString();
+            TermsAndConditionDL objSO = new TermsAndConditionDL(ConnectionString);
             BaseResponse objResponse = new BaseResponse();
             try
             {
